@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class CFX_AutoRotate :MonoBehaviour
+{
+    /// <summary>
+    /// Degrees per second on each axis, applied in the chosen space.
+    /// </summary>
+    public Vector3 rotation;
+    public Space space= Space.Self;
+
+    void Update()
+    {
+            transform.Rotate(rotation* Time.deltaTime, space);
+
+    }
+
+}

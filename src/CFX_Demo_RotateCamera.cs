@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Orbits this object around rotationCenter about the world Y axis; rotationCenter must be assigned
+/// or Update throws.
+/// </summary>
+public class CFX_Demo_RotateCamera : MonoBehaviour
+{
+public 	Transform rotationCenter;
+public 	float speed=30;	
+/// <summary>
+/// Static, so one toggle pauses or resumes every instance at once.
+/// </summary>
+public 	static bool rotating=true;
+
+	void Update () {
+
+		if(rotating)
+			transform.RotateAround(rotationCenter.position, Vector3.up, speed * Time.deltaTime);
+	}
+
+}
