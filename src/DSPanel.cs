@@ -68,7 +68,19 @@ public class DSPanel : MonoBehaviour {
 
 	//btn
 	public void onClick(GameObject go){
-	
+		Transform tr = go.transform;
+		audioManager.GetInstance ().PlaySoundEffect ("music/btnCommon");
+		if (tr == close_btn1) {
+			root.DOScale (new Vector3 (0, 0, 0), 0.3f).SetEase (Ease.InBack).OnKill (delegate() {
+				Destroy (gameObject);
+			});
+		} else if (tr == ds1) {
+			GameManager.GetInstance ().BuyProduct ("ds1");
+		} else if (tr == ds2) {
+			GameManager.GetInstance ().BuyProduct ("ds2");
+		} else if (tr == ds3) {
+			GameManager.GetInstance ().BuyProduct ("ds3");
+		}
 	}
 
 	void Update(){	

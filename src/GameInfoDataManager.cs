@@ -401,8 +401,8 @@ public class GameInfoDataManager : MonoBehaviour {
 
 	public void ChangePutItemState(string ItemName,int sceneIndex,bool isPut , int level = 10000)
 	{
-		if (sceneIndex == 10000) {
-			sceneIndex = GameManager.cur_level;
+		if (level == 10000) {
+			level = GameManager.cur_level;
 		}
 		if (!GetAllPutItemName(sceneIndex,level).Contains(ItemName)) {
 			addPutItemName (ItemName,sceneIndex,level);
@@ -433,8 +433,8 @@ public class GameInfoDataManager : MonoBehaviour {
 	//可以放入物品的状态
 	public void ChangePutItemState_canGet(int index,string allItems,int sceneIndex,int level = 10000)
 	{
-		if (sceneIndex == 10000) {
-			sceneIndex = GameManager.cur_level;
+		if (level == 10000) {
+			level = GameManager.cur_level;
 		}
 		print ("L" + level + "PutItemState_canGet_" + index + sceneIndex);
 		PlayerPrefs.SetString ("L" + level + "PutItemState_canGet_" + index+ sceneIndex, allItems);

@@ -55,6 +55,8 @@ public class LookVedioPanel : MonoBehaviour {
 		if (tr == pj_btn) {
 			GameManager.GetInstance ().goToPJ ();
 			PlayerPrefs.SetInt ("hasPJ", 1);
+		} else if (tr == vedio_btn && ADBase.instance != null && ADBase.instance.RewardedVideoIsReady ()) {
+			ADBase.instance.PlayRewardedVideo ();
 		}
 		root.DOScale (new Vector3 (0, 0, 0), 0.4f).SetEase (Ease.InBack).OnKill (delegate() {
 			Destroy (gameObject);
