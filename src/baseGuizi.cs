@@ -60,6 +60,8 @@ public class baseGuizi : MonoBehaviour
 
     public void onOpen()
     {
+        //没有调用 base.OnEnable() 的子类 LevelInGame 仍为 0
+        int level = LevelInGame == 0 ? GameManager.cur_level : LevelInGame;
         if (needItemName != string.Empty)
         {
             gameSceneManager.instance.useItem(needItemName, true);
@@ -70,7 +72,7 @@ public class baseGuizi : MonoBehaviour
             baseGuizi bg = 完成后要打开的OBJ.GetComponent<baseGuizi>();
             if (bg != null && bg.saveOpenInfoKey != string.Empty)
             {
-                SQLManager.GetInstance().ChangeOPState(bg.saveOpenInfoKey, LevelInGame, GameManager.cur_scene, true);
+                SQLManager.GetInstance().ChangeOPState(bg.saveOpenInfoKey, level, GameManager.cur_scene, true);
             }
         }
         if (完成后是否隐藏自己)
@@ -78,7 +80,7 @@ public class baseGuizi : MonoBehaviour
             gameObject.SetActive(false);
             if (saveOpenInfoKey != string.Empty)
             {
-                SQLManager.GetInstance().ChangeOPState(saveOpenInfoKey, LevelInGame, GameManager.cur_scene, false);
+                SQLManager.GetInstance().ChangeOPState(saveOpenInfoKey, level, GameManager.cur_scene, false);
             }
         }
         if (guiziPath != string.Empty)

@@ -156,18 +156,18 @@ public abstract class GameTest : IDisposable
         return panelRoot;
     }
 
-    /// <summary>The object a solved puzzle opens, saved under the key "next".</summary>
+    /// <summary>The object a solved puzzle opens, saved under a key of its own.</summary>
     protected static GameObject Follower(baseGuizi g)
     {
-        GameObject next = Make("next", g.transform.parent);
+        GameObject next = Make(g.name + "Next", g.transform.parent);
         next.SetActive(false);
-        next.AddComponent<baseGuizi>().saveOpenInfoKey = "next";
+        next.AddComponent<baseGuizi>().saveOpenInfoKey = next.name;
         g.完成后要打开的OBJ = next;
         return next;
     }
 
     protected static bool Opened(GameObject next)
     {
-        return next.activeSelf && SQLManager.GetInstance().GetOPState("next", GameManager.cur_level, GameManager.cur_scene, false);
+        return next.activeSelf && SQLManager.GetInstance().GetOPState(next.name, GameManager.cur_level, GameManager.cur_scene, false);
     }
 }
