@@ -211,8 +211,11 @@ public class PuzzleTests : GameTest
             fk.gameObject.SetActive(false);
             fk.gameObject.SetActive(true);
         }
-        foreach (int tile in Solve(Layout(tiles))) Tap(tiles.Find(tile.ToString()));
-        Run(0.5f);
+        foreach (int tile in Solve(Layout(tiles)))
+        {
+            Tap(tiles.Find(tile.ToString()));
+            Run(0.35f);
+        }
         Assert.True(Opened(fkNext));
         Assert.Equal(Cell(0), tiles.Find("1").localPosition);
     }
