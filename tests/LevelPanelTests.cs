@@ -60,10 +60,10 @@ public class LevelPanelTests : GameTest
         Assert.False(Shown("unlock3"));
         Assert.True(Shown("ClearData/3"));
 
-        Tap(root.Find("3"));
+        Tap(root.Find("5"));
         Run(0.1f);
         Assert.Equal("loading", SceneManager.GetActiveScene().name);
-        Assert.Equal(3, GameManager.cur_level);
+        Assert.Equal(5, GameManager.cur_level);
         Assert.Equal(1, GameManager.cur_scene);
     }
 

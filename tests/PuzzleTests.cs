@@ -5,14 +5,12 @@ using Xunit;
 
 public class PuzzleTests : GameTest
 {
-    private static T Puzzle<T>(params string[] children) where T : baseGuizi
+    private T Puzzle<T>(params string[] children) where T : baseGuizi
     {
-        GameObject go = Make(typeof(T).Name, uiRoot());
+        GameObject go = Make(typeof(T).Name, uiRoot);
         Tree(go.transform, null, children);
         return go.AddComponent<T>();
     }
-
-    private static Transform uiRoot() { return GameObject.Find("Canvas_ui/Root").transform; }
 
     private static void Wheels(baseGuizi g, int count)
     {
@@ -109,7 +107,7 @@ public class PuzzleTests : GameTest
         Assert.True(Opened(next));
         Assert.False(one.enabled || two.enabled);
 
-        GameObject calcPanel = Make("calc", uiRoot());
+        GameObject calcPanel = Make("calc", uiRoot);
         calcPanel.SetActive(false);
         Tree(calcPanel.transform, null, "ReSetBtn", "1", "2", "3");
         Make("InputText", calcPanel.transform, typeof(Text));
@@ -170,9 +168,9 @@ public class PuzzleTests : GameTest
         return taps;
     }
 
-    private static T Sliding<T>(System.Func<T, System.Action<GameObject>> click1) where T : baseGuizi
+    private T Sliding<T>(System.Func<T, System.Action<GameObject>> click1) where T : baseGuizi
     {
-        GameObject go = Make(typeof(T).Name, uiRoot());
+        GameObject go = Make(typeof(T).Name, uiRoot);
         go.SetActive(false);
         T puzzle = go.AddComponent<T>();
         Transform markers = Make("posRoot", go.transform).transform, tiles = Make("btnRoot", go.transform).transform;
