@@ -99,11 +99,18 @@ public class LevelTests : GameTest
         contl.CallObjName = "room1";
         contl.openOverMethod = "opened";
         contl.OnEnableReInit = true;
-        SQLManager.GetInstance().ChangeOPState("a", 1, 1, true);
+        GameObject opener = Make("opener", closeup);
+        Make("click", opener.transform);
+        opener.AddComponent<open_guizi>().完成后要打开的OBJ = closeup.Find("a").gameObject;
         SQLManager.GetInstance().ChangeOPState("b", 1, 1, false);
 
         gameSceneManager.instance.showPanel("closeup", false, false);
         Run(0.1f);
+        Assert.False(Shown(closeup, "a"));
+        Tap(opener.transform.Find("click"));
+        closeup.Find("a").gameObject.SetActive(false);
+        Tap(closeup.Find("return"));
+        gameSceneManager.instance.showPanel("closeup", false, false);
         Assert.True(Shown(closeup, "a") && Shown(closeup, "plain"));
         Assert.False(Shown(closeup, "b") || Shown(closeup, "c"));
         Assert.Equal(Vector3.zero, closeup.Find("c").localScale);

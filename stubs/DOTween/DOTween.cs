@@ -66,10 +66,9 @@ namespace DG.Tweening
             }
         }
 
-        public void Kill(bool complete = false)
+        public void Kill()
         {
             if (!active) return;
-            if (complete && target != null) (apply ?? begin())(1f, true);
             active = false;
             DOTweenComponent.tweens.Remove(this);
             if (onKill == null) return;

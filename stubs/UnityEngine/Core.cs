@@ -68,14 +68,11 @@ namespace UnityEngine
             go.keepOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) { return Instantiate(original, null, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Host.Clone(original, parent, instantiateInWorldSpace);
-        }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent, false); }
+        /// <summary>Clones the object's tree, keeping its local layout under parent.</summary>
+        public static Object Instantiate(Object original) { return Host.Clone(original, null); }
+        public static Object Instantiate(Object original, Transform parent) { return Host.Clone(original, parent); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Host.Clone(original, parent); }
     }
 
     public sealed class GameObject : Object
@@ -237,7 +234,6 @@ namespace UnityEngine
             MethodInfo m = Host.FindMethod(GetType(), methodName, 0);
             return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
-        public void StopAllCoroutines() { Host.StopCoroutines(this); }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -259,7 +255,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get { return parentInternal; } set { SetParent(value); } }
-        public Transform root { get { Transform t = this; while (t.parentInternal != null) t = t.parentInternal; return t; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
@@ -315,7 +310,6 @@ namespace UnityEngine
             get { return parentInternal == null ? m_LocalPosition : parentInternal.TransformPoint(m_LocalPosition); }
             set { m_LocalPosition = parentInternal == null ? value : parentInternal.InverseTransformPoint(value); }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)

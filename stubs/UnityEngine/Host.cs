@@ -263,11 +263,6 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine c in coroutines) if (c.owner == (Object)owner) c.done = true;
-        }
-
         private static bool Ready(Coroutine c)
         {
             if (c.owner == null || !c.owner.gameObject.activeInHierarchy)
@@ -304,7 +299,7 @@ namespace UnityEngine
             if (c.waitFor is IEnumerator nested) c.waitFor = StartCoroutine(c.owner, nested);
         }
 
-        internal static Object Clone(Object original, Transform parent, bool worldSpace)
+        internal static Object Clone(Object original, Transform parent)
         {
             GameObject src = original is Component oc ? oc.gameObject : original as GameObject;
             if (src == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -321,11 +316,6 @@ namespace UnityEngine
                 clone.transform.parentInternal = parent;
                 parent.children.Add(clone.transform);
                 roots.Remove(clone);
-                if (worldSpace)
-                {
-                    clone.transform.position = src.transform.position;
-                    clone.transform.rotation = src.transform.rotation;
-                }
             }
             if (clone.activeInHierarchy) ActivityChanged(clone, false);
             return map[original];

@@ -83,10 +83,7 @@ namespace UnityEngine
         }
     }
 
-    public class AsyncOperation
-    {
-        public bool isDone { get { return SceneManagement.SceneManager.pending == null; } }
-    }
+    public class AsyncOperation { }
 
     public static class PlayerPrefs
     {
@@ -132,7 +129,6 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, string.Empty); }
         public static string GetString(string key, string defaultValue) { return Get(key, "s") ?? defaultValue; }
         public static void SetString(string key, string value) { Set(key, "s", value); }
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Prefs)); }
     }
@@ -333,8 +329,6 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        internal static string pending { get { return Host.pendingScene; } }
-
         /// <summary>At the end of the frame every root object not kept by DontDestroyOnLoad is
         /// destroyed and the scene's name recorded. Scenes are engine data: nothing else loads.</summary>
         public static void LoadScene(string sceneName) { Host.pendingScene = sceneName; }
