@@ -25,12 +25,20 @@ namespace SQLiter
             }
         }
 
+        //已建表的数据库文件
+        private static string createdFile;
+
         private static SqliteConnection Open()
         {
-            SqliteConnection con = new SqliteConnection("Data Source=" + Path.Combine(Application.persistentDataPath, "save.db"));
+            string file = Path.Combine(Application.persistentDataPath, "save.db");
+            SqliteConnection con = new SqliteConnection("Data Source=" + file);
             con.Open();
-            Command(con, "CREATE TABLE IF NOT EXISTS data (key TEXT PRIMARY KEY, level INTEGER, scene INTEGER, text TEXT);"
-                + "CREATE TABLE IF NOT EXISTS inventory (id INTEGER PRIMARY KEY AUTOINCREMENT, name TEXT UNIQUE, level INTEGER, times INTEGER)").ExecuteNonQuery();
+            if (file != createdFile)
+            {
+                Command(con, "CREATE TABLE IF NOT EXISTS data (key TEXT PRIMARY KEY, level INTEGER, scene INTEGER, text TEXT);"
+                    + "CREATE TABLE IF NOT EXISTS inventory (id INTEGER PRIMARY KEY AUTOINCREMENT, name TEXT UNIQUE, level INTEGER, times INTEGER)").ExecuteNonQuery();
+                createdFile = file;
+            }
             return con;
         }
 
