@@ -248,7 +248,7 @@ public class GameInfoDataManager : MonoBehaviour {
 			level = GameManager.cur_level;
 		}
 		if (!GetAllGuiziName(level,cru_scene).Contains(guiziName)) {
-			addGuiziName (guiziName,cru_scene);
+			addGuiziName (guiziName,cru_scene,level);
 		}
 
 		if (open) {

@@ -91,7 +91,10 @@ public class SaveDataTests : GameTest
         Assert.True(data.GetOPState("door", false));
         Assert.True(data.GetOPState("window", true));
         data.ChangeGuiZiState("box", 1, true);
+        data.ChangeGuiZiState("safe", 1, true, 4);
         Assert.True(data.GetGuiZiState("box", 1));
+        Assert.True(data.GetGuiZiState("safe", 1, 4));
+        Assert.False(data.GetGuiZiState("safe", 1));
         Assert.False(data.GetGuiZiState("box", 2));
         data.addCanOpenName("a", 1);
         data.addDontCanOpenName("b", 1);
