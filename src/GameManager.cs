@@ -10,9 +10,9 @@ public class GameManager : MonoBehaviour
 {
     private static GameManager instance;
 
-    //当前关卡和场景
+    //当前关卡和场景，关卡里的场景为 0
     public static int cur_level = 1;
-    public static int cur_scene = 1;
+    public static int cur_scene = 0;
     //关卡界面的关卡数
     public static int Max_level = 7;
     //特写界面弹出动画的时间
@@ -72,7 +72,7 @@ public class GameManager : MonoBehaviour
         if (level == 1 || GetPassLevel(level - 1) || GetLevelState(level) == 1)
         {
             cur_level = level;
-            cur_scene = 1;
+            cur_scene = 0;
             Application.LoadLevelAsync("loading");
         }
         else

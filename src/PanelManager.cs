@@ -5,12 +5,15 @@ using UnityEngine;
 /// <summary>
 /// 面板管理：加载预制体，按名字找关卡场景里的面板，保存显示中的面板栈（最后一个在最上面）。
 /// 不跨场景保存，进入关卡场景后重新创建，栈里先放入 PanelRoot 下已经显示的面板。
+/// 再次显示一个显示过的面板时，给面板上的脚本发送 show（Start 只在第一次显示时调用 show）。
 /// </summary>
 public class PanelManager : MonoBehaviour
 {
     private static PanelManager instance;
 
     public List<Transform> panelStack = new List<Transform>();
+    //显示过的面板，再次显示时发送 show
+    private HashSet<Transform> shownPanels = new HashSet<Transform>();
 
     public static PanelManager GetInstance()
     {
@@ -26,6 +29,7 @@ public class PanelManager : MonoBehaviour
                     if (panel.gameObject.activeSelf)
                     {
                         instance.panelStack.Add(panel);
+                        instance.shownPanels.Add(panel);
                     }
                 }
             }
@@ -60,6 +64,11 @@ public class PanelManager : MonoBehaviour
         //先入栈再显示，面板里的物体 OnEnable 时能找到打开它的面板
         panelStack.Add(panel);
         panel.gameObject.SetActive(true);
+        //第一次显示由 Start 调用 show，之后每次显示都重新按选中的物品刷新
+        if (!shownPanels.Add(panel))
+        {
+            panel.gameObject.SendMessage("show", SendMessageOptions.DontRequireReceiver);
+        }
         if (anim)
         {
             popIn(panel);

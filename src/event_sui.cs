@@ -21,6 +21,10 @@ public class event_sui : baseGuizi
 
 	public void show()
 	{
+		if (isOver)
+		{
+			return;
+		}
 		GameObject selectOBJ = gameSceneManager.instance.GetSelectOBJ();
 		if (selectOBJ != null && selectOBJ.name.Contains(ContainsName))
 		{

@@ -29,7 +29,7 @@ public abstract class GameTest : IDisposable
         Host.Reset();
         ((IList)typeof(Task).GetField("tasks", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         GameManager.cur_level = 1;
-        GameManager.cur_scene = 1;
+        GameManager.cur_scene = 0;
         Store.Instance = new Store();
         Make("addMusicManager", null, typeof(addMusicManager));
         uiRoot = Make("Root", Make("Canvas_ui", null, typeof(Canvas)).transform).transform;

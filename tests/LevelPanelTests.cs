@@ -64,7 +64,7 @@ public class LevelPanelTests : GameTest
         Run(0.1f);
         Assert.Equal("loading", SceneManager.GetActiveScene().name);
         Assert.Equal(5, GameManager.cur_level);
-        Assert.Equal(1, GameManager.cur_scene);
+        Assert.Equal(0, GameManager.cur_scene);
     }
 
     [Fact]

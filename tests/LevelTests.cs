@@ -40,9 +40,11 @@ public class LevelTests : GameTest
         Tree(panels.Find("sui"), null, "return11", "root/piece1", "key");
         panels.Find("sui/root/piece1").gameObject.SetActive(false);
         panels.Find("sui").gameObject.AddComponent<event_sui>().ContainsName = "piece";
-        Sprite look = new Sprite();
+        Sprite look = new Sprite(), look2 = new Sprite();
         Host.AddAsset("item1/LookItem1", look);
+        Host.AddAsset("item1/LookItem2", look2);
         gameSceneManager.instance.getItem(null, "LookItem1", false, 1);
+        gameSceneManager.instance.getItem(null, "LookItem2", false, 1);
 
         door.SetActive(true);
         Run(0.5f);
@@ -69,6 +71,12 @@ public class LevelTests : GameTest
         Tap(panels.Find("look/return"));
         Run(0.3f);
         Assert.False(Shown(panels, "look"));
+        SelectItem("LookItem2");
+        gameSceneManager.instance.showPanel("look", false, false);
+        Run(0.5f);
+        Assert.Same(look2, panels.Find("look/image").GetComponent<Image>().sprite);
+        Tap(panels.Find("look/return"));
+        Run(0.3f);
 
         gameSceneManager.instance.showPanel("zhi", false, false);
         Run(0.5f);
@@ -102,7 +110,7 @@ public class LevelTests : GameTest
         GameObject opener = Make("opener", closeup);
         Make("click", opener.transform);
         opener.AddComponent<open_guizi>().完成后要打开的OBJ = closeup.Find("a").gameObject;
-        SQLManager.GetInstance().ChangeOPState("b", 1, 1, false);
+        SQLManager.GetInstance().ChangeOPState("b", 1, 0, false);
 
         gameSceneManager.instance.showPanel("closeup", false, false);
         Run(0.1f);
@@ -116,25 +124,42 @@ public class LevelTests : GameTest
         Assert.Equal(Vector3.zero, closeup.Find("c").localScale);
         Assert.Equal(1, room.overs);
 
-        SQLManager.GetInstance().ChangeOPState("b", 1, 1, true);
+        SQLManager.GetInstance().ChangeOPState("b", 1, 0, true);
         Tap(closeup.Find("return"));
         gameSceneManager.instance.showPanel("closeup", false, false);
         Assert.True(Shown(closeup, "b"));
 
+        Transform ev = EventCloseUp(panels);
+        Assert.False(Shown(ev, "root/gem"));
+        Tap(ev.Find("root/safe/click"));
+        Assert.True(Shown(ev, "root/gem"));
+        Assert.Equal(2, room.overs);
+
+        // A restart: a new scene on the same save.
+        Host.Reset();
+        ev = EventCloseUp(LevelScene("room1", "event"));
+        Assert.True(Shown(ev, "root/gem"));
+        Assert.False(Shown(ev, "root/safe"));
+    }
+
+    /// <summary>An Event_guiziContl close-up holding a safe that opens a gem, shown once.</summary>
+    private static Transform EventCloseUp(Transform panels)
+    {
         Transform ev = panels.Find("event");
-        Tree(ev, null, "return", "root/x", "root/y");
-        ev.Find("root/x").gameObject.AddComponent<baseGuizi>().saveOpenInfoKey = "x";
-        ev.Find("root/y").gameObject.AddComponent<baseGuizi>().saveOpenInfoKey = "y";
+        Tree(ev, null, "return", "root/safe/click", "root/gem");
+        open_guizi safe = ev.Find("root/safe").gameObject.AddComponent<open_guizi>();
+        safe.saveOpenInfoKey = "safe";
+        safe.DefaultValue = true;
+        safe.完成后是否隐藏自己 = true;
+        safe.完成后要打开的OBJ = ev.Find("root/gem").gameObject;
+        ev.Find("root/gem").gameObject.AddComponent<baseGuizi>().saveOpenInfoKey = "gem";
         ev.gameObject.AddComponent<Image>();
         Event_guiziContl evContl = ev.gameObject.AddComponent<Event_guiziContl>();
         evContl.CallObjName = "room1";
         evContl.openOverMethod = "opened";
-        SQLManager.GetInstance().ChangeOPState("x", 1, 0, true);
         gameSceneManager.instance.showPanel("event", false, false);
         Run(0.1f);
-        Assert.True(Shown(ev, "root/x"));
-        Assert.False(Shown(ev, "root/y"));
-        Assert.Equal(2, room.overs);
+        return ev;
     }
 
     [Fact]

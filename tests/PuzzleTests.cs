@@ -292,7 +292,7 @@ public class PuzzleTests : GameTest
     [Fact]
     public void ChoicesAndPiecesOpenWhatFollows()
     {
-        Transform panels = LevelScene("room1", "closeup", "sui", "sui2");
+        Transform panels = LevelScene("room1", "closeup", "sui");
         seleOBJ choice = Make("choice", panels.Find("room1")).AddComponent<seleOBJ>();
         Tree(choice.transform, typeof(Text), "sele1/Text", "sele2/Text", "Text");
         choice.sele1TextID = 5;
@@ -310,33 +310,30 @@ public class PuzzleTests : GameTest
         Assert.True(choice.open2.activeSelf && panels.Find("closeup").gameObject.activeSelf);
         gameSceneManager.instance.lastPanel(false, false);
 
-        foreach (string sui in new[] { "sui", "sui2" })
-        {
-            Tree(panels.Find(sui), null, "return11", "key", "root/piece1", "root/piece2");
-            foreach (Transform piece in panels.Find(sui + "/root")) piece.gameObject.SetActive(false);
-        }
-        panels.Find("sui/root/piece2").SetParent(null);
-        event_sui both = panels.Find("sui2").gameObject.AddComponent<event_sui>();
-        both.ContainsName = "piece";
-        GameObject bothNext = Follower(both);
-        event_sui one = panels.Find("sui").gameObject.AddComponent<event_sui>();
-        one.ContainsName = "piece";
-        one.useItemCount = 1;
-        one.GetItemName = "bigKey";
-        GameObject next = Follower(one);
-        gameSceneManager.instance.getItem(null, "piece1", false, 1);
-        Tap(GameObject.Find("gameSceneManager/items/piece1").transform);
+        Transform sui = panels.Find("sui");
+        Tree(sui, null, "return11", "key", "root/gear1", "root/gear2");
+        foreach (Transform piece in sui.Find("root")) piece.gameObject.SetActive(false);
+        event_sui gears = sui.gameObject.AddComponent<event_sui>();
+        gears.ContainsName = "gear";
+        gears.useItemCount = 2;
+        gears.GetItemName = "bigKey";
+        GameObject next = Follower(gears);
+        gameSceneManager.instance.getItem(null, "gear1", false, 1);
+        gameSceneManager.instance.getItem(null, "gear2", false, 1);
 
-        gameSceneManager.instance.showPanel("sui2", false, false);
-        Run(0.1f);
-        Assert.True(panels.Find("sui2/root/piece1").gameObject.activeSelf);
-        Assert.False(Opened(bothNext));
-        gameSceneManager.instance.lastPanel(false, false);
-
+        // Each visit places the gear selected then; the second one finishes the puzzle.
+        Tap(GameObject.Find("gameSceneManager/items/gear1").transform);
         gameSceneManager.instance.showPanel("sui", false, false);
         Run(0.1f);
+        Assert.True(sui.Find("root/gear1").gameObject.activeSelf);
+        Assert.False(Opened(next));
+        Tap(sui.Find("return11"));
+        Tap(GameObject.Find("gameSceneManager/items/gear2").transform);
+        gameSceneManager.instance.showPanel("sui", false, false);
         Assert.True(Opened(next));
-        Assert.False(panels.Find("sui").gameObject.activeSelf);
+        Assert.False(sui.gameObject.activeSelf);
+        gameSceneManager.instance.showPanel("sui", false, false);
         Assert.Equal(new[] { "bigKey" }, SQLManager.GetInstance().GetInventory().ToArray());
+        Assert.Equal(1, SQLManager.GetInstance().GetItemCount("bigKey"));
     }
 }

@@ -57,7 +57,7 @@ public class StoryTests : GameTest
         dead.gameObject.SetActive(true);
         over.gameObject.SetActive(true);
         Run(0.1f);
-        Assert.True(SQLManager.GetInstance().GetOPState("phone", 1, 1, false));
+        Assert.True(SQLManager.GetInstance().GetOPState("phone", 1, 0, false));
         Assert.NotNull(uiRoot.Find("updataSJ(Clone)"));
         Assert.NotNull(uiRoot.Find("dead(Clone)"));
         Assert.True(Opened(updateNext) && Opened(deadNext));

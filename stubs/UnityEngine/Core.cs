@@ -25,6 +25,7 @@ namespace UnityEngine
     public sealed class SerializeField : Attribute { }
 
     public enum Space { World = 0, Self = 1 }
+    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
     public class Object
     {
@@ -162,6 +163,7 @@ namespace UnityEngine
         /// <summary>Calls the named method on every script of this object, public or private.</summary>
         public void SendMessage(string methodName) { Host.Send(this, methodName, null, false); }
         public void SendMessage(string methodName, object value) { Host.Send(this, methodName, value, true); }
+        public void SendMessage(string methodName, SendMessageOptions options) { Host.Send(this, methodName, null, false, options == SendMessageOptions.RequireReceiver); }
 
         /// <summary>Finds an active object by name, or by a path such as "Canvas_ui/Root".</summary>
         public static GameObject Find(string name)

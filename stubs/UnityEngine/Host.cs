@@ -148,7 +148,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void Send(GameObject go, string method, object value, bool hasValue)
+        internal static void Send(GameObject go, string method, object value, bool hasValue, bool requireReceiver = true)
         {
             bool received = false;
             foreach (Component c in go.components.ToArray())
@@ -159,7 +159,7 @@ namespace UnityEngine
                 received = true;
                 Invoke(m, c, m.GetParameters().Length == 1 ? new[] { value } : null);
             }
-            if (!received) Debug.LogError("SendMessage " + method + " has no receiver on " + go.name);
+            if (!received && requireReceiver) Debug.LogError("SendMessage " + method + " has no receiver on " + go.name);
         }
 
         internal static Component CreateComponent(GameObject go, Type type)
