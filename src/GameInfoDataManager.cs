@@ -81,6 +81,8 @@ public class GameInfoDataManager : MonoBehaviour {
 
 	public void deleLevelData(int level)
 	{
+		//关卡里的进度存在 SQLite 里
+		SQLManager.GetInstance ().DeleAllData (level);
 		for (int i = 1; i < 22; i++) {
 			PlayerPrefs.DeleteKey ("L" + level + "_GetItem" + i);
 		}

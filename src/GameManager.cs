@@ -153,12 +153,14 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Asks the store; unpaid, the player is told the purchase failed. Paid: "first_pay", an early
-    /// unlock "unlock" + level, or else a tip product of DSPanel.
+    /// Asks the store, whose answer closes the waiting panel. Unpaid, the player is told the purchase
+    /// failed. Paid: "first_pay", an early unlock "unlock" + level, or else a tip product of DSPanel.
     /// </summary>
     public void BuyProduct(string productId)
     {
-        if (!Store.Instance.Purchase(productId))
+        bool paid = Store.Instance.Purchase(productId);
+        closeWaiting();
+        if (!paid)
         {
             showMessage("提示", "购买失败");
             return;

@@ -328,6 +328,16 @@ public class LevelPanel : MonoBehaviour
         {
             GameManager.GetInstance().loadLevel(7);
         }
+        else if (tr == unlock2_btn)
+        {
+            seleUnlockNumb = 2;
+            openmessageBox();
+        }
+        else if (tr == unlock3_btn)
+        {
+            seleUnlockNumb = 3;
+            openmessageBox();
+        }
     }
 
     //点击解锁打开弹窗

@@ -34,6 +34,7 @@ public class messageBox : MonoBehaviour {
 		audioManager.GetInstance ().PlaySoundEffect ("music/btnCommon");
 		if (tr == shop_btn) {
 			GameManager.GetInstance().showWaiting (30);
+			GameManager.GetInstance().BuyProduct ("unlock" + LevelPanel.instance.seleUnlockNumb);
 		}
 		root.DOScale (0, 0.3f).SetEase (Ease.InBack).OnKill (delegate() {
 			Destroy (gameObject);

@@ -11,8 +11,8 @@ public static class otherInfo
         //提示（关卡界面、看视频界面标题）
         { 1, new[] { "提示", "Tips" } },
         //看视频界面
-        { 2, new[] { "观看一段视频即可获得金币", "Watch a video to get gold" } },
-        { 3, new[] { "给游戏好评也可以获得金币", "Review the game to get gold too" } },
+        { 2, new[] { "观看一段视频支持我们", "Watch a short video to support us" } },
+        { 3, new[] { "也可以给游戏一个好评", "Or leave the game a review" } },
         { 4, new[] { "每种方式只能领取一次", "Each way can be used once" } },
         { 5, new[] { "观看视频", "Watch video" } },
         //好评按钮，也是说明第一页
@@ -29,8 +29,10 @@ public static class otherInfo
         { 23, new[] { "喜欢这个游戏的话，可以打赏开发者", "If you like the game, you can tip the developers" } },
         { 24, new[] { "打赏", "Tip us" } },
         { 25, new[] { "谢谢你的支持！", "Thank you for your support!" } },
-        //金币不足弹窗
-        { 27, new[] { "金币不足，是否前往商店？", "Not enough gold. Go to the shop?" } },
+        //提前解锁弹窗
+        { 27, new[] { "是否提前解锁这一关？", "Unlock this level in advance?" } },
+        //重置关卡弹窗
+        { 28, new[] { "重置后这一关的进度会被清除，确定吗？", "Resetting clears this level's progress. Reset it?" } },
     };
 
     public static string getInfo(int id)

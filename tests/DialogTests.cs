@@ -30,13 +30,12 @@ public class DialogTests : GameTest
         withCb2.GetComponent<messageBoxHaveCB>().showMessage("Title", "Go?", "Later", () => called += "|ok");
         Tap(withCb2.transform.Find("root/ok"));
 
-        Prefab("Prefabs/public/waiting");
+        // messageBox's gotoShop is LevelPanel's unlock: see LevelPanelTests.
         GameObject box = Make("box", uiRoot);
         Tree(box.transform, typeof(Text), "root/gotoShop", "root/close", "root/message");
         box.AddComponent<messageBox>();
         Assert.Equal(otherInfo.getInfo(27), TextOf(box.transform, "root/message"));
-        Tap(box.transform.Find("root/gotoShop"));
-        Assert.NotNull(uiRoot.Find("waiting(Clone)"));
+        Tap(box.transform.Find("root/close"));
 
         Assert.Equal("no|ok", called);
         Run(0.5f);

@@ -15,11 +15,14 @@ public class LevelPanelTests : GameTest
         foreach (int level in passed) PlayerPrefs.SetInt("isPassLevel" + level, 1);
         MessagePrefab();
         TextPrefabs("Prefabs/public/tip");
-        Prefab("Prefabs/public/reData");
         Prefab("Prefabs/public/shopPanel");
+        Prefab("Prefabs/public/waiting");
         GameObject box = Prefab("Prefabs/public/messageBoxPanel");
         Tree(box.transform, typeof(Text), "root/gotoShop", "root/close", "root/message");
         box.AddComponent<messageBox>();
+        GameObject reset = Prefab("Prefabs/public/reData");
+        Tree(reset.transform, typeof(Text), "root/ok", "root/close", "root/message");
+        reset.AddComponent<reData>();
 
         Make("home", uiRoot, typeof(homePanel)).SetActive(false);
         GameObject go = Make("LevelPanel", uiRoot);
@@ -40,6 +43,35 @@ public class LevelPanelTests : GameTest
 
     private bool Shown(string path) { return root.Find(path).gameObject.activeSelf; }
 
+    /// <summary>A level played as its scripts save it: two items taken, a cabinet opened.</summary>
+    private static void Play(int level)
+    {
+        GameManager.cur_level = level;
+        foreach (string item in new[] { "knife" + level, "key" + level })
+        {
+            SQLManager.GetInstance().AddItem(item);
+            SQLManager.GetInstance().ChangeGetItemState(item, level, true);
+        }
+        SQLManager.GetInstance().ChangeOPState("cabinet", level, 0, true);
+    }
+
+    /// <summary>What is left of that play: items in the bar, items taken, the cabinet open.</summary>
+    private static int Progress(int level)
+    {
+        SQLManager sql = SQLManager.GetInstance();
+        int left = sql.GetOPState("cabinet", level, 0, false) ? 1 : 0;
+        foreach (string item in new[] { "knife" + level, "key" + level })
+            left += sql.GetItemCount(item) + (sql.GetGetItemState(item, level) ? 1 : 0);
+        return left;
+    }
+
+    /// <summary>Taps a button of the dialog open on the panel, then lets it close.</summary>
+    private void TapDialog(string dialog, string button)
+    {
+        Tap(panel.transform.Find(dialog + "(Clone)/root/" + button));
+        Run(0.5f);
+    }
+
     [Fact]
     public void ShowsTextsGoldAndLocksAndLoadsALevel()
     {
@@ -54,8 +86,18 @@ public class LevelPanelTests : GameTest
 
         Tap(root.Find("3"));
         Assert.Equal(langChange.text1(), Messages());
+        Tap(root.Find("unlock3"));
+        Assert.Equal(3, panel.seleUnlockNumb);
+        Assert.Equal(otherInfo.getInfo(27), TextOf(panel.transform, "messageBoxPanel(Clone)/root/message"));
+        TapDialog("messageBoxPanel", "gotoShop");
+        Assert.EndsWith("|购买失败", Messages());
+        Assert.Null(uiRoot.Find("waiting(Clone)"));
+        Assert.Equal("未解锁", panel.text3.text);
         Store.Instance = new PaidStore();
-        GameManager.GetInstance().BuyProduct("unlock3");
+        Tap(root.Find("unlock3"));
+        TapDialog("messageBoxPanel", "gotoShop");
+        Assert.Null(panel.transform.Find("messageBoxPanel(Clone)"));
+        Assert.Equal(1, GameManager.GetLevelState(3));
         Assert.Equal("已解锁", panel.text3.text);
         Assert.False(Shown("unlock3"));
         Assert.True(Shown("ClearData/3"));
@@ -71,14 +113,26 @@ public class LevelPanelTests : GameTest
     public void ResetButtonsConfirmChargeOrSendToTheShop()
     {
         Open(25, 1, 4, 5);
+        Play(1);
+        Play(4);
+        Play(5);
         Tap(root.Find("ClearData/1"));
         Assert.Equal(1, panel.reDataLevel);
-        Assert.NotNull(panel.transform.Find("reData(Clone)"));
+        Assert.Equal(otherInfo.getInfo(28), TextOf(panel.transform, "reData(Clone)/root/message"));
+        TapDialog("reData", "close");
+        Assert.Null(panel.transform.Find("reData(Clone)"));
+        Assert.Equal(5, Progress(1));
+        Tap(root.Find("ClearData/1"));
+        TapDialog("reData", "ok");
+        Assert.Equal(0, Progress(1));
+        Assert.False(Shown("ClearData/1"));
 
         Tap(root.Find("ClearData/4"));
         Assert.Equal("5", TextOf(root, "gold/Text"));
         Assert.False(Shown("ClearData/4"));
         Assert.False(GameManager.GetPassLevel(4));
+        Assert.Equal(0, Progress(4));
+        Assert.Equal(5, Progress(5));
 
         Tap(root.Find("ClearData/5"));
         Assert.Equal(5, GameManager.GetInstance().getGoldCount());
@@ -92,9 +146,6 @@ public class LevelPanelTests : GameTest
         int shops = 0;
         foreach (Transform t in panel.transform) if (t.name == "shopPanel(Clone)") shops++;
         Assert.Equal(2, shops);
-        panel.openmessageBox();
-        messageBox box = panel.GetComponentInChildren<messageBox>();
-        Assert.Equal(otherInfo.getInfo(27), TextOf(box.transform, "root/message"));
 
         Tap(root.Find("return"));
         Assert.False(Shown("return"));
