@@ -7,7 +7,7 @@ public class StartTests : GameTest
     public void TheExampleBuildsTheStartSceneAndLoadsLevelOne()
     {
         Host.Reset();
-        string printed = Output(Program.Main);
+        string printed = Output(() => Program.Main(new string[0]));
         Assert.Contains("tip: Tips", printed);
         Assert.Contains("gold: 0", printed);
         Assert.Contains("level 2: 未解锁 / Unlock in advance", printed);

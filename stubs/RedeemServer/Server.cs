@@ -62,6 +62,7 @@ namespace RedeemServer
         private void Handle(TcpClient client)
         {
             using (client)
+            try
             {
                 NetworkStream stream = client.GetStream();
                 StreamReader reader = new StreamReader(stream, Encoding.ASCII);
@@ -76,6 +77,10 @@ namespace RedeemServer
                 byte[] headBytes = Encoding.ASCII.GetBytes(head);
                 stream.Write(headBytes, 0, headBytes.Length);
                 stream.Write(body, 0, body.Length);
+            }
+            catch (IOException)
+            {
+                // The client closed the connection before the answer: drop it and go on serving.
             }
         }
 
