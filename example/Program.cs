@@ -65,7 +65,7 @@ public static class Program
             Redeem(args[0], canvas.Find("Root"), redeem);
         }
 
-        ExecuteEvents.ExecuteHierarchy(root.Find("1").gameObject, new PointerEventData(), ExecuteEvents.pointerClickHandler);
+        Tap(root.Find("1"));
         Host.Frame(1f / 60f);
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name + ", level " + GameManager.cur_level);
     }
