@@ -103,23 +103,23 @@ public class GameInfoDataManager : MonoBehaviour {
 			string[] gzss = gzs.Split (',');
 			for (int j = 0; j < gzss.Length; j++) {
 				if (gzss [j] != string.Empty) {
-					PlayerPrefs.DeleteKey ("L" + dc + level + gzss [j]);
+					PlayerPrefs.DeleteKey ("L" + level + dc + gzss [j]);
 				}
 			}
 			PlayerPrefs.DeleteKey ("GuiziState"+dc+level);
 
 			PlayerPrefs.DeleteKey ("AllDontCanOpenName"+dc+level);
 			PlayerPrefs.DeleteKey ("AllShowOBJName"+dc+level);
+			string pts = GetAllPutItemName (dc, level);
+			string[] ptss = pts.Split (',');
+			for (int j = 0; j < ptss.Length; j++) {
+				if (ptss [j] != string.Empty) {
+					PlayerPrefs.DeleteKey ("L" + level + "PutItemState_" + dc + ptss [j]);
+				}
+			}
 			PlayerPrefs.DeleteKey ("AllPutItemName"+dc+level);
 		}
 
-		string pts = GetAllPutItemName (level, 10000);
-		string[] ptss = pts.Split (',');
-		for (int j = 0; j < ptss.Length; j++) {
-			if (ptss [j] != string.Empty) {
-				PlayerPrefs.DeleteKey ("L" + level + "PutItemState_" + ptss [j]);
-			}
-		}
 		string gets = GetAllGetItemName (level);
 		print (gets);
 		string[] getss = gets.Split (',');
@@ -171,7 +171,7 @@ public class GameInfoDataManager : MonoBehaviour {
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
-		if (!GetAllOPName (level).Contains (opName)) {
+		if (System.Array.IndexOf (GetAllOPName (level).Split (','), opName) < 0) {
 			addOpName (opName, level);
 		}
 
@@ -249,7 +249,7 @@ public class GameInfoDataManager : MonoBehaviour {
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
-		if (!GetAllGuiziName(level,cru_scene).Contains(guiziName)) {
+		if (System.Array.IndexOf (GetAllGuiziName (level,cru_scene).Split (','), guiziName) < 0) {
 			addGuiziName (guiziName,cru_scene,level);
 		}
 
@@ -406,7 +406,7 @@ public class GameInfoDataManager : MonoBehaviour {
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
-		if (!GetAllPutItemName(sceneIndex,level).Contains(ItemName)) {
+		if (System.Array.IndexOf (GetAllPutItemName (sceneIndex,level).Split (','), ItemName) < 0) {
 			addPutItemName (ItemName,sceneIndex,level);
 		}
 
@@ -492,8 +492,8 @@ public class GameInfoDataManager : MonoBehaviour {
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
-		if (!GetAllGetItemName (10000).Contains (ItemName)) {
-			addGetItemName (ItemName);
+		if (System.Array.IndexOf (GetAllGetItemName (level).Split (','), ItemName) < 0) {
+			addGetItemName (ItemName, level);
 		}
 		if (isGet) {
 			PlayerPrefs.SetInt ("L" + level + "GetItemState_" +ItemName, 1);
@@ -504,7 +504,7 @@ public class GameInfoDataManager : MonoBehaviour {
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
-		if (!GetAllGetItemName (10000).Contains (ItemName)) {
+		if (!GetAllGetItemName (level).Contains (ItemName)) {
 			return false;
 		}
 		int open = PlayerPrefs.GetInt ("L" + level + "GetItemState_" +ItemName, 0);
@@ -659,9 +659,12 @@ public class GameInfoDataManager : MonoBehaviour {
 		string nowPutInfo = string.Empty;
 
 		ArrayList newData = new ArrayList ();
+		bool isDele = false;
 		for (int i = 0; i < temps.Length; i ++) {
-			if (temps [i] != seleData) {
+			if (temps [i] != seleData || isDele) {
 				newData.Add (temps [i]);
+			} else {
+				isDele = true;
 			}
 		}
 		

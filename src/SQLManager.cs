@@ -327,7 +327,7 @@ public class SQLManager : MonoBehaviour
     }
     public void AddItem(string itemName, int level = 1, int times = 1)
     {
-        SQLiteTT.Instance.Add_inventoryItem(itemName, GameManager.cur_level, times);
+        SQLiteTT.Instance.Add_inventoryItem(itemName, level, times);
     }
 
     public bool UseItem(string itemName)

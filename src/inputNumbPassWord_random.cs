@@ -109,11 +109,27 @@ public class inputNumbPassWord_random : baseGuizi
         a2 = listAns[1];
         a3 = listAns[2];
 
-        // A fourth digit is optional. a5..a8 are never filled from ans, so they keep their
+        // The fourth to eighth digits are optional; those missing from the entry keep their
         // serialized values.
         if (listAns.Length > 3)
         {
             a4 = listAns[3];
+        }
+        if (listAns.Length > 4)
+        {
+            a5 = listAns[4];
+        }
+        if (listAns.Length > 5)
+        {
+            a6 = listAns[5];
+        }
+        if (listAns.Length > 6)
+        {
+            a7 = listAns[6];
+        }
+        if (listAns.Length > 7)
+        {
+            a8 = listAns[7];
         }
 
         // Wheels are children named "1".."8", each showing its digit in a child "Text". Missing

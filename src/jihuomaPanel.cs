@@ -73,6 +73,8 @@ public class jihuomaPanel : MonoBehaviour
 		if (!string.IsNullOrEmpty(www.error))
 		{
 			print(www.error);
+			isSend = false;
+			GameManager.GetInstance ().closeWaiting ();
 		}
 		else
 		{

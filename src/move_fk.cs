@@ -39,6 +39,24 @@ public class move_fk : baseGuizi
       list2.Add(i + 1);
     }
     list2 = RandomSort(list2);
+    //逆序数为奇数的排列无解，交换 1 和 2 使其有解
+    int inversions = 0;
+    for (int i = 0; i < 9; i++)
+    {
+      for (int v = i + 1; v < 9; v++)
+      {
+        if ((int)list2[i] != 9 && (int)list2[v] != 9 && (int)list2[i] > (int)list2[v])
+        {
+          inversions++;
+        }
+      }
+    }
+    if (inversions % 2 == 1)
+    {
+      int one = list2.IndexOf(1);
+      list2[list2.IndexOf(2)] = 1;
+      list2[one] = 2;
+    }
 
     for (int i = 0; i < 3; i++)
     {

@@ -39,12 +39,14 @@ public class pic_ro_g2 : baseGuizi
         a1 = int.Parse(anss[0]);
         a2 = int.Parse(anss[1]);
         a3 = int.Parse(anss[2]);
-        // The fourth and fifth values are optional, so shorter rows also work for puzzles with
+        // The fourth to sixth values are optional, so shorter rows also work for puzzles with
         // fewer pieces.
         if (anss.Length > 3)
             a4 = int.Parse(anss[3]);
         if (anss.Length > 4)
             a5 = int.Parse(anss[4]);
+        if (anss.Length > 5)
+            a6 = int.Parse(anss[5]);
 
         btn1 = transform.Find("1");
         btn2 = transform.Find("2");

@@ -49,7 +49,7 @@ public class LevelPanelTests : GameTest
         GameManager.cur_level = level;
         foreach (string item in new[] { "knife" + level, "key" + level })
         {
-            SQLManager.GetInstance().AddItem(item);
+            SQLManager.GetInstance().AddItem(item, level);
             SQLManager.GetInstance().ChangeGetItemState(item, level, true);
         }
         SQLManager.GetInstance().ChangeOPState("cabinet", level, 0, true);

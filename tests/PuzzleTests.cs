@@ -50,13 +50,14 @@ public class PuzzleTests : GameTest
 
         PlayerPrefs.SetInt("rundom_numb_1", 1);
         inputNumbPassWord_random random = Puzzle<inputNumbPassWord_random>();
-        Wheels(random, 3);
-        random.btnCount = 3;
-        random.ans = new[] { "1,1,1", "2,0,1" };
+        Wheels(random, 5);
+        random.btnCount = 5;
+        random.ans = new[] { "1,1,1,1,1", "2,0,1,0,1" };
         GameObject randomNext = Follower(random);
         Run(0.1f);
         TapTimes(random.transform.Find("1"), 1);
         TapTimes(random.transform.Find("3"), 1);
+        TapTimes(random.transform.Find("5"), 1);
         Tap(random.transform.Find("2"));
         Assert.False(Opened(randomNext));
         TapTimes(random.transform.Find("2"), 9);
@@ -204,8 +205,10 @@ public class PuzzleTests : GameTest
         fk.gameObject.SetActive(true);
         Run(0.1f);
         tiles = fk.transform.Find("btnRoot");
-        while (Inversions(Layout(tiles)) % 2 == 1)
+        // Every shuffle can be solved: an odd number of inversions never is.
+        for (int i = 0; i < 20; i++)
         {
+            Assert.Equal(0, Inversions(Layout(tiles)) % 2);
             fk.gameObject.SetActive(false);
             fk.gameObject.SetActive(true);
         }
@@ -252,15 +255,16 @@ public class PuzzleTests : GameTest
         Assert.Equal(180, pic.transform.Find("2").localEulerAngles.z, 2);
 
         PlayerPrefs.SetInt("rundom_numb_1", 1);
-        pic_ro_g2 pic2 = Puzzle<pic_ro_g2>("1", "2", "3", "rstartBtn");
-        pic2.btnCount = 3;
+        pic_ro_g2 pic2 = Puzzle<pic_ro_g2>("1", "2", "3", "4", "5", "6", "rstartBtn");
+        pic2.btnCount = 6;
         pic2.jiaodu = -120;
-        pic2.ans = new[] { "0,0,0", "1,2,0" };
+        pic2.ans = new[] { "0,0,0,0,0,0", "1,2,0,0,0,1" };
         GameObject next2 = Follower(pic2);
         Run(0.1f);
         Assert.False(Opened(next2));
         TapTimes(pic2.transform.Find("1"), 4);
         Tap(pic2.transform.Find("2"));
+        Tap(pic2.transform.Find("6"));
         Assert.False(Opened(next2));
         Tap(pic2.transform.Find("2"));
         Assert.True(Opened(next2));

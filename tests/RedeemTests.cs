@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class RedeemTests : GameTest
@@ -13,16 +16,41 @@ public class RedeemTests : GameTest
         return Output(() => Program.Main(new[] { code }));
     }
 
+    private static void Frame()
+    {
+        Host.Frame(1f / 60f);
+        Thread.Sleep(5);
+    }
+
     [Fact]
     public void RedeemsACodeFromTheStartSceneOnce()
     {
         string codes = Path.GetTempFileName();
         File.WriteAllLines(codes, new[] { "A1", "B2" });
-        RedeemServer.Server server = new RedeemServer.Server(0, codes);
-        server.Start();
-        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
+        TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        RedeemServer.Server server = null;
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
         try
         {
+            // While the server is down the request fails: the waiting panel goes, and ok sends again.
+            Prefab("Prefabs/public/waiting");
+            MessagePrefab();
+            GameObject panel = Make("jihuomaPanel", uiRoot);
+            Tree(panel.transform, typeof(InputField), "root/InputField");
+            Tree(panel.transform, null, "root/close", "root/ok");
+            panel.AddComponent<jihuomaPanel>().transform.Find("root/InputField").GetComponent<InputField>().text = "NOPE";
+            Tap(panel.transform.Find("root/ok"));
+            for (int i = 0; i < 200 && uiRoot.Find("waiting(Clone)") != null; i++) Frame();
+            Assert.Null(uiRoot.Find("waiting(Clone)"));
+            server = new RedeemServer.Server(port, codes);
+            server.Start();
+            Tap(panel.transform.Find("root/ok"));
+            for (int i = 0; i < 200 && Messages() == ""; i++) Frame();
+            Assert.Equal("兑换码不存在！", Messages());
+
             // A connection closed before its answer is dropped; the server goes on answering.
             new TcpClient("127.0.0.1", server.Port).Close();
 
@@ -42,7 +70,7 @@ public class RedeemTests : GameTest
         }
         finally
         {
-            server.Stop();
+            server?.Stop();
             File.Delete(codes);
         }
     }

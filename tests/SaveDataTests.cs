@@ -70,7 +70,7 @@ public class SaveDataTests : GameTest
         Assert.Equal(new ArrayList { "knife" }, sql.GetInventory());
 
         GameManager.cur_level = 3;
-        sql.AddItem("rope");
+        sql.AddItem("rope", 3);
         sql.ChangeOPState("door", 2, 1, true);
         sql.ChangeOPState("door", 3, 1, true);
         sql.DeleAllData(2);
@@ -112,6 +112,9 @@ public class SaveDataTests : GameTest
 
         data.saveInventory("knife");
         data.saveInventory("key");
+        data.saveInventory("knife");
+        Assert.True(data.useInventory("knife"));
+        Assert.Equal("key,knife", data.GetInventory());
         Assert.True(data.useInventory("knife"));
         Assert.False(data.useInventory("knife"));
         Assert.Equal("key", data.GetInventory());
@@ -130,5 +133,7 @@ public class SaveDataTests : GameTest
         Assert.Equal("", data.GetInventory());
         Assert.Equal("", data.GetAllGuiziName(2, 1));
         Assert.Equal("", data.GetAllCanOpenName(2, 1));
+        Assert.Equal(-1, PlayerPrefs.GetInt("L21box", -1));
+        Assert.Equal(-1, PlayerPrefs.GetInt("L2PutItemState_1cup", -1));
     }
 }
