@@ -171,7 +171,7 @@ public class GameInfoDataManager : MonoBehaviour {
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
-		if (System.Array.IndexOf (GetAllOPName (level).Split (','), opName) < 0) {
+		if (!SQLManager.isContainsValue (GetAllOPName (level), opName)) {
 			addOpName (opName, level);
 		}
 
@@ -249,7 +249,7 @@ public class GameInfoDataManager : MonoBehaviour {
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
-		if (System.Array.IndexOf (GetAllGuiziName (level,cru_scene).Split (','), guiziName) < 0) {
+		if (!SQLManager.isContainsValue (GetAllGuiziName (level,cru_scene), guiziName)) {
 			addGuiziName (guiziName,cru_scene,level);
 		}
 
@@ -406,7 +406,7 @@ public class GameInfoDataManager : MonoBehaviour {
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
-		if (System.Array.IndexOf (GetAllPutItemName (sceneIndex,level).Split (','), ItemName) < 0) {
+		if (!SQLManager.isContainsValue (GetAllPutItemName (sceneIndex,level), ItemName)) {
 			addPutItemName (ItemName,sceneIndex,level);
 		}
 
@@ -492,7 +492,7 @@ public class GameInfoDataManager : MonoBehaviour {
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
-		if (System.Array.IndexOf (GetAllGetItemName (level).Split (','), ItemName) < 0) {
+		if (!SQLManager.isContainsValue (GetAllGetItemName (level), ItemName)) {
 			addGetItemName (ItemName, level);
 		}
 		if (isGet) {

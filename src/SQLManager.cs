@@ -198,7 +198,7 @@ public class SQLManager : MonoBehaviour
     /// <summary>
     /// Matches whole comma-separated entries only, so "a" is not found in "ab,c".
     /// </summary>
-    private bool isContainsValue(string st1, string key)
+    public static bool isContainsValue(string st1, string key)
     {
         string[] strArr = st1.Split(',');
         for (int i = 0; i < strArr.Length; i++)
