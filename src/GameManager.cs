@@ -53,13 +53,13 @@ public class GameManager : MonoBehaviour
     }
 
     //保存新的金币总数
-    public void addGold(int total)
+    public void setGoldCount(int total)
     {
         PlayerPrefs.SetInt("goldCount", total);
     }
 
     //增加金币
-    public void setGoldCount(int count)
+    public void addGold(int count)
     {
         PlayerPrefs.SetInt("goldCount", getGoldCount() + count);
     }

@@ -282,7 +282,7 @@ public class LevelPanel : MonoBehaviour
         {
             int _num = GameManager.GetInstance().getGoldCount() - 20;
             PlayerPrefs.SetInt("goldCount", _num);
-            GameManager.GetInstance().addGold(_num);
+            GameManager.GetInstance().setGoldCount(_num);
             return true;
         }
         return false;

@@ -102,7 +102,7 @@ public class jihuomaPanel : MonoBehaviour
 				PlayerPrefs.SetInt ("useCode", 1);
 				audioManager.GetInstance ().PlaySoundEffect ("music/GetGold");
 				GameManager.GetInstance ().showMessage ("成功","兑换成功！金币+30");
-				GameManager.GetInstance().setGoldCount(30);
+				GameManager.GetInstance().addGold(30);
 				if (uiManager.instance != null) {
 					uiManager.instance.jihuoma_btn.gameObject.SetActive (false);
 				}
