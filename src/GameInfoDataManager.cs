@@ -210,25 +210,25 @@ public class GameInfoDataManager : MonoBehaviour {
 	}
 
 
-	public string GetAllGuiziName(int level,int cru_scene)
+	public string GetAllGuiziName(int level,int sceneIndex)
 	{
-		return PlayerPrefs.GetString ("GuiziState"+cru_scene+level, string.Empty);
+		return PlayerPrefs.GetString ("GuiziState"+sceneIndex+level, string.Empty);
 	}
-	public void SetAllGuiziName(int level,int cru_scene,string str)
+	public void SetAllGuiziName(int level,int sceneIndex,string str)
 	{
-		PlayerPrefs.SetString( "GuiziState"+cru_scene+level,str);
+		PlayerPrefs.SetString( "GuiziState"+sceneIndex+level,str);
 	}
 	/// <summary>
 	/// 添加一个guizi名字到存储列表里
 	/// </summary>
 	/// <param name="guiziName">Guizi name.</param>
-	void addGuiziName(string guiziName,int cru_scene,int level = 10000)
+	void addGuiziName(string guiziName,int sceneIndex,int level = 10000)
 	{
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
 
-		string str = GetAllGuiziName (level,cru_scene);
+		string str = GetAllGuiziName (level,sceneIndex);
 
 		if (str != string.Empty) {
 			str = str + "," + guiziName;
@@ -236,7 +236,7 @@ public class GameInfoDataManager : MonoBehaviour {
 			str = guiziName;
 		}
 
-		SetAllGuiziName (level,cru_scene, str);
+		SetAllGuiziName (level,sceneIndex, str);
 	}
 
 	/// <summary>
@@ -244,19 +244,19 @@ public class GameInfoDataManager : MonoBehaviour {
 	/// </summary>
 	/// <param name="guiziName">Guizi name.</param>
 	/// <param name="open">If set to <c>true</c> open.</param>
-	public void ChangeGuiZiState(string guiziName,int cru_scene,bool open, int level = 10000)
+	public void ChangeGuiZiState(string guiziName,int sceneIndex,bool open, int level = 10000)
 	{
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
-		if (!SQLManager.isContainsValue (GetAllGuiziName (level,cru_scene), guiziName)) {
-			addGuiziName (guiziName,cru_scene,level);
+		if (!SQLManager.isContainsValue (GetAllGuiziName (level,sceneIndex), guiziName)) {
+			addGuiziName (guiziName,sceneIndex,level);
 		}
 
 		if (open) {
-			PlayerPrefs.SetInt ("L" + level + cru_scene + guiziName, 1);
+			PlayerPrefs.SetInt ("L" + level + sceneIndex + guiziName, 1);
 		} else {
-			PlayerPrefs.SetInt ("L" + level + cru_scene + guiziName, 0);
+			PlayerPrefs.SetInt ("L" + level + sceneIndex + guiziName, 0);
 		}
 	}
 
@@ -264,16 +264,16 @@ public class GameInfoDataManager : MonoBehaviour {
 	/// 获取改变存储的内容
 	/// </summary>
 	/// <returns><c>true</c>, if gui zi state was gotten, <c>false</c> otherwise.</returns>
-	public bool GetGuiZiState(string guiziName,int cru_scene,int level = 10000)
+	public bool GetGuiZiState(string guiziName,int sceneIndex,int level = 10000)
 	{
 		if (level == 10000) {
 			level = GameManager.cur_level;
 		}
 
-		if (!GetAllGuiziName(level,cru_scene).Contains(guiziName)) {
+		if (!GetAllGuiziName(level,sceneIndex).Contains(guiziName)) {
 			return false;
 		}
-		int open = PlayerPrefs.GetInt ("L" + level + cru_scene + guiziName, 0);
+		int open = PlayerPrefs.GetInt ("L" + level + sceneIndex + guiziName, 0);
 
 		if (open == 1) {
 			return true;

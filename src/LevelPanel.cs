@@ -31,7 +31,7 @@ public class LevelPanel : MonoBehaviour
     public Transform unlock2_btn;
     public Transform unlock3_btn;
     //关卡title
-    private Text tidhi;
+    private Text tishi;
     private Text goldText;
     //关卡解锁状态文本
     public Text text2;
@@ -61,7 +61,7 @@ public class LevelPanel : MonoBehaviour
 
         // Opening pop-in; the destroy path shrinks root back to zero.
         root.DOScale(new Vector3(1, 1, 1), 0.4f).SetEase(Ease.OutBack);
-        tidhi = root.Find("tishi").GetComponent<Text>();
+        tishi = root.Find("tishi").GetComponent<Text>();
 
         clearData_btn1 = root.Find("ClearData/1");
         clearData_btn2 = root.Find("ClearData/2");
@@ -120,7 +120,7 @@ public class LevelPanel : MonoBehaviour
 
         goldText = root.Find("gold/Text").GetComponent<Text>();
 
-        tidhi.text = otherInfo.getInfo(1);
+        tishi.text = otherInfo.getInfo(1);
         string _str = otherInfo.getInfo(5);
 
         // init runs after the passed-level checks, so a locked level 2 or 3 keeps its reset button
@@ -233,7 +233,7 @@ public class LevelPanel : MonoBehaviour
             else
             {
                 // Too few coins sends the player to the shop with a tip.
-                showBay();
+                showBuy();
             }
         }
         else if (tr == clearData_btn5)
@@ -245,7 +245,7 @@ public class LevelPanel : MonoBehaviour
             }
             else
             {
-                showBay();
+                showBuy();
             }
         }
         else if (tr == clearData_btn6)
@@ -257,7 +257,7 @@ public class LevelPanel : MonoBehaviour
             }
             else
             {
-                showBay();
+                showBuy();
             }
         }else if(tr == addGold_btn)
         {
@@ -267,7 +267,7 @@ public class LevelPanel : MonoBehaviour
         // Refreshed after every click so the shown total follows any charge.
         updataGold();
     }
-    private void showBay()
+    private void showBuy()
     {
         PanelManager.GetInstance().LoadOther("Prefabs/public/shopPanel", transform);
         GameManager.GetInstance().showTip(8);

@@ -6,7 +6,7 @@ public class gotoChina : MonoBehaviour {
 	private Transform close_btn1;
 	private Transform updata_btn;
 	private Transform root;
-	private Text Tatilmessage;
+	private Text titleMessage;
 	private Text messageText;
 	public Text tipText;
 
@@ -16,7 +16,7 @@ public class gotoChina : MonoBehaviour {
 		root.DOScale (new Vector3 (1, 1, 1), 0.4f).SetEase (Ease.OutBack);
 		close_btn1 = transform.Find ("root/no");
 		updata_btn = transform.Find ("root/ok");
-		Tatilmessage = transform.Find ("root/message1").GetComponent<Text> ();
+		titleMessage = transform.Find ("root/message1").GetComponent<Text> ();
 		messageText = transform.Find ("root/message").GetComponent<Text> ();
 
 		NewEventInterface.AddOnEvent (close_btn1, onClick, "onClick");

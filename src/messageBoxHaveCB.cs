@@ -7,7 +7,7 @@ public class messageBoxHaveCB : MonoBehaviour {
 	private Transform close_btn1;
 	private Transform root;
 	private Transform okBtn;
-	private Text Tatilmessage;
+	private Text titleMessage;
 	private Text messageText;
 
 	private Action AC;
@@ -17,16 +17,16 @@ public class messageBoxHaveCB : MonoBehaviour {
 		root.DOScale (new Vector3 (1, 1, 1), 0.4f).SetEase (Ease.OutBack);
 		close_btn1 = root.Find ("close");
 		okBtn = root.Find ("ok");
-		Tatilmessage = transform.Find ("root/message1").GetComponent<Text>();
+		titleMessage = transform.Find ("root/message1").GetComponent<Text>();
 		messageText = transform.Find ("root/message").GetComponent<Text>();
 
 		NewEventInterface.AddOnEvent (close_btn1, onClick, "onClick");
 		NewEventInterface.AddOnEvent (okBtn, onClick, "onClick");
 	}
 
-	public void showMessage(string tatil,string message,string btnText,Action cb){
+	public void showMessage(string title,string message,string btnText,Action cb){
 		AC = cb;
-		Tatilmessage.text = tatil;
+		titleMessage.text = title;
 		messageText.text = message;
 		close_btn1.Find ("Text").GetComponent<Text> ().text = btnText;
 	}

@@ -7,7 +7,7 @@ public class messageShow : MonoBehaviour {
 	private Transform close_btn1;
 	private Transform close_btn2;
 	private Transform root;
-	private Text Tatilmessage;
+	private Text titleMessage;
 	private Text messageText;
 	private Text btn1Text;
 	private Text btn2Text;
@@ -24,14 +24,14 @@ public class messageShow : MonoBehaviour {
 		btn1Text = close_btn1.Find ("Text").GetComponent<Text> ();
 		btn2Text = close_btn2.Find ("Text").GetComponent<Text> ();
 
-		Tatilmessage = transform.Find ("root/message1").GetComponent<Text>();
+		titleMessage = transform.Find ("root/message1").GetComponent<Text>();
 		messageText = transform.Find ("root/message").GetComponent<Text>();
 
 		NewEventInterface.AddOnEvent (close_btn1, onClick, "onClick");
 		NewEventInterface.AddOnEvent (close_btn2, onClick, "onClick");
 	}
 
-	public void showMessage(string tatil,string message,string btnText="",string btnText2="",Action cb=null,Action cb2=null){
+	public void showMessage(string title,string message,string btnText="",string btnText2="",Action cb=null,Action cb2=null){
 		a1 = cb;
 		a2 = cb2;
 		if (btnText != string.Empty) {
@@ -47,7 +47,7 @@ public class messageShow : MonoBehaviour {
 			close_btn2.gameObject.SetActive(false);
 			close_btn1.localPosition = new Vector3(12.00f,-94.00f,0.00f);
 		}
-		Tatilmessage.text = tatil;
+		titleMessage.text = title;
 		messageText.text = message;
 	}
 

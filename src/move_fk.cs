@@ -75,7 +75,7 @@ public class move_fk : baseGuizi
       }
     }
     isInit = true;
-    int index = getINdexNumb(9);
+    int index = getIndexNumb(9);
     if (index == -1)
     {
       return;
@@ -83,7 +83,7 @@ public class move_fk : baseGuizi
     PosRoot.Find("9").localPosition = PosRoot.Find(index + 1 + string.Empty).localPosition;
 
   }
-  int getINdexNumb(int numb)
+  int getIndexNumb(int numb)
   {
     for (int i = 0; i < 3; i++)
     {
@@ -162,14 +162,14 @@ public class move_fk : baseGuizi
     }
   }
 
-  void move1(Transform tr, int[] star, int[] target)
+  void move1(Transform tr, int[] start, int[] target)
   {
     audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
     Vector3 OldTargetPos = tr.localPosition;
     tr.DOLocalMove(PosRoot.Find(list[target[0], target[1]] + string.Empty).localPosition, 0.3f);
     PosRoot.Find(list[target[0], target[1]] + string.Empty).localPosition = OldTargetPos;
 
-    list[star[0], star[1]] = 9;
+    list[start[0], start[1]] = 9;
     list[target[0], target[1]] = int.Parse(tr.name);
     check();
 

@@ -86,7 +86,7 @@ public class move_fk_g1 : baseGuizi
 
         isInit = true;
 
-        int numb = getINdexNumb(noneNumb);
+        int numb = getIndexNumb(noneNumb);
 
         if (numb == -1)
         {
@@ -101,7 +101,7 @@ public class move_fk_g1 : baseGuizi
     /// <summary>
     /// Returns the flat cell index 0..8 of a tile, or -1 when it is not in the grid.
     /// </summary>
-    int getINdexNumb(int numb)
+    int getIndexNumb(int numb)
     {
         for (int i = 0; i < 3; i++)
         {
@@ -188,13 +188,13 @@ public class move_fk_g1 : baseGuizi
         }
     }
 
-    void move1(Transform tr, int[] star, int[] target)
+    void move1(Transform tr, int[] start, int[] target)
     {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
         Vector3 oldPos = tr.localPosition;
         tr.DOLocalMove(PosRoot.Find(list[target[0], target[1]] + "").localPosition, 0.1f);
         PosRoot.Find(list[target[0], target[1]] + "").localPosition = oldPos;
-        list[star[0], star[1]] = noneNumb;
+        list[start[0], start[1]] = noneNumb;
         list[target[0], target[1]] = int.Parse(tr.name);
 
         check();

@@ -7,7 +7,7 @@ public class seleOBJ : baseGuizi
 {
     private Transform seleBtn1;
     private Transform seleBtn2;
-    private UnityEngine.UI.Text tialText;
+    private UnityEngine.UI.Text titleText;
     private UnityEngine.UI.Text btnText1;
     private UnityEngine.UI.Text btnText2;
 
@@ -23,13 +23,13 @@ public class seleOBJ : baseGuizi
     {
         seleBtn1 = transform.Find("sele1");
         seleBtn2 = transform.Find("sele2");
-        tialText = transform.Find("Text").GetComponent<UnityEngine.UI.Text>();
+        titleText = transform.Find("Text").GetComponent<UnityEngine.UI.Text>();
         btnText1 = seleBtn1.Find("Text").GetComponent<UnityEngine.UI.Text>();
         btnText2 = seleBtn2.Find("Text").GetComponent<UnityEngine.UI.Text>();
         NewEventInterface.AddOnEvent(seleBtn1, Click, "onClick");
         NewEventInterface.AddOnEvent(seleBtn2, Click, "onClick");
         // The prompt always uses info ID 12. Only the two button labels vary per instance.
-        tialText.text = otherInfo.getInfo(12);
+        titleText.text = otherInfo.getInfo(12);
         btnText1.text = otherInfo.getInfo(sele1TextID);
         btnText2.text = otherInfo.getInfo(sele2TextID);
     }
