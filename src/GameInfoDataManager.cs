@@ -324,7 +324,7 @@ public class GameInfoDataManager : MonoBehaviour {
 		PlayerPrefs.SetString( "AllCanOpenName"+sceneIndex+level,str);
 	}
 
-	public void addCanOpenName(string DontCanOpen,int sceneIndex,int levelIndex = 0)
+	public void addCanOpenName(string CanOpen,int sceneIndex,int levelIndex = 0)
 	{
 		if (levelIndex == 0) {
 			levelIndex = GameManager.cur_level;
@@ -332,9 +332,9 @@ public class GameInfoDataManager : MonoBehaviour {
 		string str = GetAllCanOpenName (levelIndex,sceneIndex);
 
 		if (str != string.Empty) {
-			str = str + "," + DontCanOpen;
+			str = str + "," + CanOpen;
 		} else {
-			str = DontCanOpen;
+			str = CanOpen;
 		}
 
 		SetAllCanOpenName (levelIndex,sceneIndex, str);

@@ -198,9 +198,9 @@ public class SQLManager : MonoBehaviour
     /// <summary>
     /// Matches whole comma-separated entries only, so "a" is not found in "ab,c".
     /// </summary>
-    public static bool isContainsValue(string st1, string key)
+    public static bool isContainsValue(string list, string key)
     {
-        string[] strArr = st1.Split(',');
+        string[] strArr = list.Split(',');
         for (int i = 0; i < strArr.Length; i++)
         {
             if (strArr[i] == key)
@@ -213,19 +213,19 @@ public class SQLManager : MonoBehaviour
     /// can't-open list so that it sits in at most one of the two lists. For example, adding "c" to
     /// "a,b" gives "a,b,c", and adding "b" leaves the list unchanged.
     /// </summary>
-    public void addCanOpenName(string DontCanOpen, int sceneIndex, int levelIndex)
+    public void addCanOpenName(string CanOpen, int sceneIndex, int levelIndex)
     {
-        deleDontCanOpenName(DontCanOpen, sceneIndex, levelIndex);
+        deleDontCanOpenName(CanOpen, sceneIndex, levelIndex);
         string allCanOpenName = GetAllCanOpenName(levelIndex, sceneIndex);
         if (allCanOpenName != "-1")
         {
-            if (!isContainsValue(allCanOpenName, DontCanOpen))
-                allCanOpenName += "," + DontCanOpen;
+            if (!isContainsValue(allCanOpenName, CanOpen))
+                allCanOpenName += "," + CanOpen;
         }
         else
         {
             //第一次
-            allCanOpenName = DontCanOpen;
+            allCanOpenName = CanOpen;
         }
         SetAllCanOpenName(levelIndex, sceneIndex, allCanOpenName);
     }
@@ -251,15 +251,15 @@ public class SQLManager : MonoBehaviour
         return resStr;
     }
 
-    public void deleCanOpenName(string index, int sceneIndex, int levelIndex)
+    public void deleCanOpenName(string CanOpen, int sceneIndex, int levelIndex)
     {
         string allCanOpenName = GetAllCanOpenName(levelIndex, sceneIndex);
         // Writes only when the name is present, so removing an absent name costs no database
         // write.
-        if (allCanOpenName != "-1" && isContainsValue(allCanOpenName, index))
+        if (allCanOpenName != "-1" && isContainsValue(allCanOpenName, CanOpen))
         {
             string[] strArr = allCanOpenName.Split(',');
-            allCanOpenName = deleKeyAndRegroup(strArr, index);
+            allCanOpenName = deleKeyAndRegroup(strArr, CanOpen);
             SetAllCanOpenName(levelIndex, sceneIndex, allCanOpenName);
         }
     }
@@ -276,14 +276,14 @@ public class SQLManager : MonoBehaviour
 
 
 
-    public void deleDontCanOpenName(string index, int sceneIndex, int levelIndex)
+    public void deleDontCanOpenName(string DontCanOpen, int sceneIndex, int levelIndex)
     {
-        string allCanOpenName = GetAllDontCanOpenName(levelIndex, sceneIndex);
-        if (allCanOpenName != "-1" && isContainsValue(allCanOpenName, index))
+        string allDontCanOpenName = GetAllDontCanOpenName(levelIndex, sceneIndex);
+        if (allDontCanOpenName != "-1" && isContainsValue(allDontCanOpenName, DontCanOpen))
         {
-            string[] strArr = allCanOpenName.Split(',');
-            allCanOpenName = deleKeyAndRegroup(strArr, index);
-            SetAllDontCanOpenName(levelIndex, sceneIndex, allCanOpenName);
+            string[] strArr = allDontCanOpenName.Split(',');
+            allDontCanOpenName = deleKeyAndRegroup(strArr, DontCanOpen);
+            SetAllDontCanOpenName(levelIndex, sceneIndex, allDontCanOpenName);
         }
     }
 
@@ -291,12 +291,12 @@ public class SQLManager : MonoBehaviour
     {
         // This mirrors addCanOpenName and removes the name from the can-open list first.
         deleCanOpenName(DontCanOpen, sceneIndex, levelIndex);
-        string allCanOpenName = GetAllDontCanOpenName(levelIndex, sceneIndex);
-        if (allCanOpenName != "-1")
+        string allDontCanOpenName = GetAllDontCanOpenName(levelIndex, sceneIndex);
+        if (allDontCanOpenName != "-1")
         {
-            if (!isContainsValue(allCanOpenName, DontCanOpen))
+            if (!isContainsValue(allDontCanOpenName, DontCanOpen))
             {
-                allCanOpenName += "," + DontCanOpen;
+                allDontCanOpenName += "," + DontCanOpen;
 
             }
 
@@ -305,9 +305,9 @@ public class SQLManager : MonoBehaviour
         else
         {
             //第一次创建
-            allCanOpenName = DontCanOpen;
+            allDontCanOpenName = DontCanOpen;
         }
-        SetAllDontCanOpenName(levelIndex, sceneIndex, allCanOpenName);
+        SetAllDontCanOpenName(levelIndex, sceneIndex, allDontCanOpenName);
     }
 
 

@@ -28,12 +28,12 @@ public class inputNumbPassWord_move : baseGuizi
     for (int i = 0; i < btns.Length; i++)
       {
 
-        NewEventInterface.AddOnEvent(btns[i], (go) =>
+        NewEventInterface.AddOnEvent(btns[i], (tr) =>
          {
            if (isOver) return;
            if (!canClick) return;
            canClick = false;
-           int index = int.Parse(go.name) - 1;
+           int index = int.Parse(tr.name) - 1;
            audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
            allsuo[index].run();
            timerManager.GetInstance().addTimer(0.2f, (id, obj) => { canClick = true; });

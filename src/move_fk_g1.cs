@@ -191,9 +191,9 @@ public class move_fk_g1 : baseGuizi
     void move1(Transform tr, int[] start, int[] target)
     {
         audioManager.GetInstance().PlaySoundEffect("music/btnCommon");
-        Vector3 oldPos = tr.localPosition;
+        Vector3 OldTargetPos = tr.localPosition;
         tr.DOLocalMove(PosRoot.Find(list[target[0], target[1]] + "").localPosition, 0.1f);
-        PosRoot.Find(list[target[0], target[1]] + "").localPosition = oldPos;
+        PosRoot.Find(list[target[0], target[1]] + "").localPosition = OldTargetPos;
         list[start[0], start[1]] = noneNumb;
         list[target[0], target[1]] = int.Parse(tr.name);
 
