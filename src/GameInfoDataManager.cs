@@ -8,8 +8,6 @@ public class GameInfoDataManager : MonoBehaviour {
 	private string[] level7Items = new string[] { "L3_jiez_hi", "L3_RoomKey" , "L3_tiekuai", "L3_chuizi", "L3_kong", "L3_man", "L3_tiekuai","L3_zhuang"};
 	private static GameInfoDataManager instance = null;
 
-	public GameInfoDataManager():base(){}
-
 	public static GameInfoDataManager GetInstance() {
 		if (instance == null) {
 			var gameObject = new GameObject ();

@@ -121,7 +121,6 @@ public class LevelPanel : MonoBehaviour
         goldText = root.Find("gold/Text").GetComponent<Text>();
 
         tishi.text = otherInfo.getInfo(1);
-        string _str = otherInfo.getInfo(5);
 
         // init runs after the passed-level checks, so a locked level 2 or 3 keeps its reset button
         // hidden even if passed.

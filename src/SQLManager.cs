@@ -156,8 +156,7 @@ public class SQLManager : MonoBehaviour
     public string GetPutItemState_canGet(string keyName, int level, int scene)
     {
         // Returns the raw stored string, or "-1" when none is stored.
-        string res = GetDataByKey("PutItemState_canGet_" + keyName, level, scene, 0);
-        return res;
+        return GetDataByKey("PutItemState_canGet_" + keyName, level, scene, 0);
     }
 
 

@@ -113,8 +113,7 @@ public class g5_game_qiu : baseGuizi
     private void change2()
     {
         Transform tr = zuoTrRoot[3];
-        Transform tr2 = youTrRoot[0];
-        zuoTrRoot[3] = tr2;
+        zuoTrRoot[3] = youTrRoot[0];
         youTrRoot[0] = tr;
         zuoTrRoot[3].DOLocalMove(posRoot.Find("4").localPosition, 0.2f);
         youTrRoot[0].DOLocalMove(posRoot.Find("7").localPosition, 0.2f);

@@ -215,7 +215,6 @@ public class move_fk : baseGuizi
     ArrayList newlist = new ArrayList();
     //随机排序
     System.Random rd = new System.Random();
-    int j = 0;
     while (indexList.Count < n)
     {
       int index = rd.Next(0, n);
@@ -223,7 +222,6 @@ public class move_fk : baseGuizi
       {
         indexList.Add(index);
         newlist.Add(array[index]); //记录排序后的数据
-        j++;
       }
     }
     return newlist;

@@ -57,14 +57,11 @@ public class move_fk_g1 : baseGuizi
         // named 9.
         PosRoot.Find(noneNumb + "").localPosition = oldPos;
 
-        ArrayList newList;
-
         // Fixed starting layout, read row by row: the top row is 9,8,2.
-        ArrayList old = new ArrayList()
+        ArrayList newList = new ArrayList()
         {
             9,8,2,1,3,5,6,4,7
         };
-        newList = old;
 
         for (int i = 0; i < 3; i++)
         {
@@ -245,7 +242,6 @@ public class move_fk_g1 : baseGuizi
         var random = new System.Random();
 
 
-        var i = 0;
         while (randomIntList.Count < count)  //判断结果集的长度是否小于指定生成的随机数个数
         {
             var randomInt = random.Next(0, count);
@@ -253,7 +249,6 @@ public class move_fk_g1 : baseGuizi
             {
                 randomIntList.Add(randomInt);
                 resultArray.Add(array[randomInt]);
-                i++;
             }
         }
         if (canPass(resultArray))

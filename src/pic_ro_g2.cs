@@ -106,7 +106,7 @@ public class pic_ro_g2 : baseGuizi
         tr.DOLocalRotate(new Vector3(0, 0, 30), 0.2F).OnKill(() =>
         {
             tr.DOLocalRotate(new Vector3(0, 0, 0), 0.2F); 
-        }); ;
+        });
         star1 = 0;
         star2 = 0;
         star3 = 0;
