@@ -84,13 +84,13 @@ public class LevelPanel : MonoBehaviour
         EventInterface.AddOnEvent(unlock2_btn.gameObject, this.gameObject, "Click", "ButtononClick");
         EventInterface.AddOnEvent(unlock3_btn.gameObject, this.gameObject, "Click", "ButtononClick");
 
-        NewEventInterface.AddOnEvent(clearData_btn1, new NewEventInterface.callBC(Click1), "onClick");
-        NewEventInterface.AddOnEvent(clearData_btn2, new NewEventInterface.callBC(Click1), "onClick");
-        NewEventInterface.AddOnEvent(clearData_btn3, new NewEventInterface.callBC(Click1), "onClick");
-        NewEventInterface.AddOnEvent(clearData_btn4, new NewEventInterface.callBC(Click1), "onClick");
-        NewEventInterface.AddOnEvent(clearData_btn5, new NewEventInterface.callBC(Click1), "onClick");
-        NewEventInterface.AddOnEvent(clearData_btn6, new NewEventInterface.callBC(Click1), "onClick");
-        NewEventInterface.AddOnEvent(addGold_btn, new NewEventInterface.callBC(Click1), "onClick");
+        NewEventInterface.AddOnEvent(clearData_btn1, Click1, "onClick");
+        NewEventInterface.AddOnEvent(clearData_btn2, Click1, "onClick");
+        NewEventInterface.AddOnEvent(clearData_btn3, Click1, "onClick");
+        NewEventInterface.AddOnEvent(clearData_btn4, Click1, "onClick");
+        NewEventInterface.AddOnEvent(clearData_btn5, Click1, "onClick");
+        NewEventInterface.AddOnEvent(clearData_btn6, Click1, "onClick");
+        NewEventInterface.AddOnEvent(addGold_btn, Click1, "onClick");
 
         // A reset button appears only for a level already passed.
         if(GameManager.GetPassLevel(1))

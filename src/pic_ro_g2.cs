@@ -55,44 +55,30 @@ public class pic_ro_g2 : baseGuizi
         btn5 = transform.Find("5");
         btn6 = transform.Find("6");
         rstartBtn = transform.Find("rstartBtn");
-        NewEventInterface.AddOnEvent(rstartBtn, 
-            new NewEventInterface.callBC(Click1)
-            , "onClick");
+        NewEventInterface.AddOnEvent(rstartBtn, Click1, "onClick");
         if (btn1)
         {
-            NewEventInterface.AddOnEvent(btn1,
-            new NewEventInterface.callBC(Click)
-            , "onClick");
+            NewEventInterface.AddOnEvent(btn1, Click, "onClick");
         }
         if (btn2)
         {
-            NewEventInterface.AddOnEvent(btn2,
-             new NewEventInterface.callBC(Click)
-            , "onClick");
+            NewEventInterface.AddOnEvent(btn2, Click, "onClick");
         }
         if (btn3)
         {
-            NewEventInterface.AddOnEvent(btn3,
-            new NewEventInterface.callBC(Click)
-            , "onClick");
+            NewEventInterface.AddOnEvent(btn3, Click, "onClick");
         }
         if (btn4)
         {
-            NewEventInterface.AddOnEvent(btn4,
-             new NewEventInterface.callBC(Click)
-            , "onClick");
+            NewEventInterface.AddOnEvent(btn4, Click, "onClick");
         }
         if (btn5)
         {
-            NewEventInterface.AddOnEvent(btn5,
-             new NewEventInterface.callBC(Click)
-            , "onClick");
+            NewEventInterface.AddOnEvent(btn5, Click, "onClick");
         }
         if (btn6)
         {
-            NewEventInterface.AddOnEvent(btn6,
-            new NewEventInterface.callBC(Click)
-            , "onClick");
+            NewEventInterface.AddOnEvent(btn6, Click, "onClick");
         }
         init();
     }
